@@ -56,10 +56,13 @@ public class MYGameManger : MonoBehaviour {
 		GameObject ADobject = GameObject.Find ("AD");
 		AD ADscript = (AD)ADobject.GetComponent (typeof(AD));
 		ADscript.RequestInterstitial ();
+		LevelInfo_Screen.SetActive (false);
+		GameControl_Screen.SetActive (true);
 		// Waves start only when the briefing's start button is pressed, not in Start.
 		StartCoroutine (RepeatingFunction ());
 	}
 	public void Resume_button(){
+		Time.timeScale = 1;
 		GameControl_Screen.SetActive (true);
 		Pause_Screen.SetActive (false);
 		GameObject ADobject = GameObject.Find ("AD");
@@ -124,6 +127,7 @@ public class MYGameManger : MonoBehaviour {
 		ADscript.ShowInterstitial ();
 	}
 	public void Pause(){
+		Time.timeScale = 0;
 		GameControl_Screen.SetActive (false);
 		Pause_Screen.SetActive (true);
 		GameObject ADobject = GameObject.Find ("AD");

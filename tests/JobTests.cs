@@ -35,6 +35,8 @@ public class JobTests {
 	public void GameStartSendsTheWavesRepeatTimeApart () {
 		Program.Load ("Level3");
 		Program.Do ("GameStart_button");
+		Assert.False (Active ("LevelInfo_Screen"));
+		Assert.True (Active ("GameControl_Screen"));
 		Assert.True (Active ("Enmey_Wave1"));
 		Assert.False (Active ("Enmey_Wave2"));
 		Program.Do ("wait 19.9");
@@ -92,9 +94,13 @@ public class JobTests {
 		Program.Do ("Pause");
 		Assert.True (Active ("Pause_Screen"));
 		Assert.False (Active ("GameControl_Screen"));
+		Program.Do ("wait 30");
+		Assert.False (Active ("Enmey_Wave2"));
 		Program.Do ("Resume_button");
 		Assert.False (Active ("Pause_Screen"));
 		Assert.True (Active ("GameControl_Screen"));
+		Program.Do ("wait 20");
+		Assert.True (Active ("Enmey_Wave2"));
 	}
 
 	[Fact]
