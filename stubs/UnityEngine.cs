@@ -39,9 +39,11 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Component {
 		internal bool awoken, started;
+		MethodInfo Method (string name) {
+			return GetType ().GetMethod (name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+		}
 		internal void Call (string method) {
-			MethodInfo m = GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (m != null) m.Invoke (this, null);
+			Method (method)?.Invoke (this, null);
 		}
 		internal void Wake () {
 			if (awoken) return;
@@ -54,8 +56,7 @@ namespace UnityEngine {
 			Engine.Step (r);
 		}
 		public void StartCoroutine (string methodName) {
-			MethodInfo m = GetType ().GetMethod (methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			StartCoroutine ((IEnumerator)m.Invoke (this, null));
+			StartCoroutine ((IEnumerator)Method (methodName).Invoke (this, null));
 		}
 	}
 
