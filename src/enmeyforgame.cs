@@ -10,7 +10,7 @@ public class enmeyforgame : MonoBehaviour {
 	public GameObject enmey1;
 
 	//入れ替え用
-	bool hello = false;
+	bool enmeyTurn = false;
 
 	//生成スクリプト
 	// Use this for initialization
@@ -38,9 +38,9 @@ public class enmeyforgame : MonoBehaviour {
 			yield return new WaitForSeconds(20f);
 
 			// Flipped before the check, so enmey spawns first.
-			hello = !hello;
+			enmeyTurn = !enmeyTurn;
 
-			if (hello)
+			if (enmeyTurn)
 			{
 				Instantiate(enmey);
 
