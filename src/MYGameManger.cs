@@ -22,7 +22,7 @@ public class MYGameManger : MonoBehaviour {
 	/// Written from outside this class; Update copies them to the HUD every frame.
 	/// </summary>
 	public static string Health_status,Aimmo_status;
-	int Update_total_enemy;
+	int Enemy_left;
 	string Level_name;
 	public float repeatTime;
 	int Current_levelnumber;
@@ -35,7 +35,7 @@ public class MYGameManger : MonoBehaviour {
 		LevelFailed_Screen.SetActive (false);
 		Pause_Screen.SetActive (false);
 		Enmey_killed = 0;
-		Update_total_enemy = Total_Number_of_emeny;
+		Enemy_left = Total_Number_of_emeny;
 		Remaining_enmey.text = "Enemy Left : "+Total_Number_of_emeny;
 		Killed_enmey.text = "Enemy Killed : "+Enmey_killed;
 		Health_status= string.Empty;
@@ -99,10 +99,10 @@ public class MYGameManger : MonoBehaviour {
 	}
 	public void update_enmeyKilled(){
 		// With 10 to kill and 3 killed, 7 remain; any value at or below zero completes the level.
-		Update_total_enemy = Total_Number_of_emeny - Enmey_killed;
-		Remaining_enmey.text = "Enemy Left : "+Update_total_enemy;
+		Enemy_left = Total_Number_of_emeny - Enmey_killed;
+		Remaining_enmey.text = "Enemy Left : "+Enemy_left;
 		Killed_enmey.text = "Enemy Killed : "+Enmey_killed;
-		if (Update_total_enemy <= 0) {
+		if (Enemy_left <= 0) {
 			LevelComplete ();
 		}
 	}
